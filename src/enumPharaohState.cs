@@ -1,0 +1,15 @@
+using UnityEngine;
+
+//all file in DT
+
+public enum enumPharaohState
+{
+	PHARAOH_IDLE = 0,
+	PHARAOH_FLY,
+	PHARAOH_PREPARE_CAST_SPELL, 
+	PHARAOH_CAST_SPELL,
+	PHARAOH_END_CAST_SPELL,
+	PHARAOH_TAKE_DAMAGE,
+	PHARAOH_DIE,  
+	PHARAOH_DIET
+}
