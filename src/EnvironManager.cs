@@ -168,6 +168,16 @@ public class EnvironManager : MonoBehaviour {
 	{
 	}
 	
+	/// <summary>
+	/// The intro panel's and the level-start panel's button: serves the ball and starts play.
+	/// </summary>
+	public void SetStartLevel()
+	{
+		en_EnvironState = enumEnvironState.ENVIRON_SHOW_INTRO;
+		GameParameter.instace.bReadyToPlay = true;
+		GameParameter.instace.isPlaying = true;
+	}
+	
 	public void SetWinLevel()
 	{
 		RelodEnviron();

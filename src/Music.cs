@@ -208,7 +208,7 @@ public class Music : MonoBehaviour
 	}
 	
 	//---method for play music
-	public int PlayMusic(enumMusikType en_MusikFerstType, enumMusikType en_MusikNextType)
+	public int PlayMusic(enumMusikType en_MusikFerstType, enumMusikType en_MusikNextType = enumMusikType.MUSIK_NULL)
 	{
 		if(en_MusikFerstType == enumMusikType.MUSIK_NULL)
 		{

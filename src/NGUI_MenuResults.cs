@@ -196,14 +196,14 @@ public class NGUI_MenuResults : MonoBehaviour
 						{
 							iShowCounter = iNumGhost;
 							iCurentScores = iStartScores + iNeiNeutralizeBlocks + (iNumCoins * 10) + (iNumGhost * 100);
-							en_ResultsShow = enumResultsShow.SHOW_DEFAULT;
+							en_ResultsShow = (iUseNewTop == 1) ? enumResultsShow.SHOW_PREPARE_NEW_TOPSCORES : enumResultsShow.SHOW_DEFAULT;
 							TopScoreLabel.text = ProFile.str_PlayerData.iTopScores.ToString();
 							GameBarManager.instance.UpdateTopScores();
 						}
 					}
 					else
 					{
-						en_ResultsShow = enumResultsShow.SHOW_DEFAULT;
+						en_ResultsShow = (iUseNewTop == 1) ? enumResultsShow.SHOW_PREPARE_NEW_TOPSCORES : enumResultsShow.SHOW_DEFAULT;
 						GameBarManager.instance.UpdateTopScores();
 						TopScoreLabel.text = ProFile.str_PlayerData.iTopScores.ToString();
 						GameParameter.instace.iUpdateHut = 1;
@@ -214,8 +214,7 @@ public class NGUI_MenuResults : MonoBehaviour
 				}
 				break;
 				
-			// These two states are only reached if set from outside Update; the counting sequence
-			// itself ends in SHOW_DEFAULT.
+			// The count ends here when CheckSaveResults found a new top score.
 			case enumResultsShow.SHOW_PREPARE_NEW_TOPSCORES:
 			
 				NewTopScoreLabel.fontSize = 80;

@@ -124,9 +124,8 @@ public class SplashScreen : MonoBehaviour
 					CurentGameObject.GetComponent<Renderer>().enabled = false;
 				}
 				
-				// This goes to DESTROY, not FAZA_04, so the second and third planes are never
-				// faded in from this path. Plane 2 is still enabled, set black and left showing.
-				en_SplashScreenState = (enum_SplashScreenState.SPLASH_STATE_FAZA_DESTROY);
+				// Plane 2 is enabled, set black and faded in next.
+				en_SplashScreenState = (enum_SplashScreenState.SPLASH_STATE_FAZA_04);
 				
 				
 				
