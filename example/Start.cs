@@ -38,7 +38,13 @@ public static class Start
 			return;
 		string arg = w.Length > 1 ? w[1] : null;
 		float Number(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-		T Widget<T>() => GameObject.Find(arg).GetComponent<T>();
+		GameObject target = arg == null ? null : GameObject.Find(arg);
+		T Widget<T>() => target.GetComponent<T>();
+		if (target == null && w[0] != "press" && w.Length > 2 - (w[0] == "click" ? 1 : 0))
+		{
+			Console.WriteLine("no active object " + arg);
+			return;
+		}
 		switch (w[0])
 		{
 			case "wait": Frames(Number(1)); return;
@@ -50,7 +56,7 @@ public static class Start
 				if (arg == null)
 					Input.PressMouse();
 				else
-					GameObject.Find(arg).SendMessage("OnClick");
+					target.SendMessage("OnClick");
 				break;
 			case "slider": Widget<UISlider>().value = Number(2); break;
 			case "popup": Widget<UIPopupList>().value = w[2]; break;
@@ -81,7 +87,7 @@ public static class Start
 		foreach (PharaohGhost ghost in GameObject.Find("EnvironManager").GetComponent<EnvironManager>().m_CurentTempl.GetComponentsInChildren<PharaohGhost>())
 			Console.WriteLine("ghost {0} {1}", ghost.en_PharaohState, ghost.transform.position);
 		Console.WriteLine("panels " + string.Join(" ", Scenes.Panels.Where(p => p != null && p.activeInHierarchy).Select(p => p.name)));
-		foreach (UILabel label in Scenes.Panels.Where(p => p != null).SelectMany(p => p.GetComponentsInChildren<UILabel>()).Where(l => l.enabled))
+		foreach (UILabel label in Scenes.Panels.Where(p => p != null).SelectMany(p => p.GetComponentsInChildren<UILabel>()).Where(l => l.enabled && l.alpha > 0))
 			Console.WriteLine("label {0}: {1}", label.name, label.text);
 		AudioSource music = Music.instance.MusicSource;
 		Console.WriteLine("music {0} {1:0.##}{2}", music.clip?.name, music.volume, music.isPlaying ? "" : " stopped");

@@ -49,13 +49,13 @@ public static class Game
 	public static BlockProcessor[] Blocks => GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BlockProcessor>()).ToArray();
 	public static BlockProcessor Block(enumColliderType type) => Blocks.First(b => b.m_Blocks[0].GetComponent<BlockCollider>().en_ColliderType == type);
 
-	/// <summary>Plays for the seconds given, holding the paddle under the lowest ball as a player would.</summary>
+	/// <summary>Plays for the seconds given, holding the paddle under the lowest ball, a little to one side or the other to aim.</summary>
 	public static void Follow(float seconds, Func<bool> until = null)
 	{
 		for (int i = 0; i < seconds * 60 && (until == null || !until()); i++)
 		{
 			GameObject ball = GameObject.FindGameObjectsWithTag("Ball").OrderBy(b => b.transform.position.z).FirstOrDefault();
-			float gap = ball == null ? 0 : ball.transform.position.x - Param.vBatGlobalPos.x;
+			float gap = ball == null ? 0 : ball.transform.position.x - Param.vBatGlobalPos.x - (float)Math.Sin(i / 50.0);
 			Input.SetAxis("Mouse X", Math.Clamp(gap * 6, -1, 1));
 			Start.Frames(Start.FrameTime);
 		}
