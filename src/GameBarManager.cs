@@ -82,6 +82,8 @@ public class GameBarManager : MonoBehaviour
 		if(RootPanel_SecondLevel != null)
 		{
 			NGUITools.SetActive(RootPanel_SecondLevel, true);
+			// The second-level panel is the open one now, so the next back closes it.
+			en_OpenPanel = (enumOpenPanel)Mathf.Max(0, System.Array.IndexOf(m_OpenPanelList, RootPanel_SecondLevel));
 			RootPanel_SecondLevel = null;
 			en_MemoryPanel = enumMemoryPanel.PANEL_MEMORY_LEVEL_01;
 		}
@@ -90,7 +92,7 @@ public class GameBarManager : MonoBehaviour
 			NGUITools.SetActive(RootPanel_FerstLevel, true);
 			RootPanel_FerstLevel = null;
 			en_MemoryPanel = enumMemoryPanel.PANEL_MEMORY_LEVEL_NONE;
+			en_OpenPanel = enumOpenPanel.PANEL_SELECT_DEFAULT;
 		}
-		en_OpenPanel = enumOpenPanel.PANEL_SELECT_DEFAULT;
 	}
 }

@@ -33,6 +33,16 @@ public static class Game
 		Start.Frames(0.1f);
 	}
 
+	/// <summary>A start with a saved profile at the level given.</summary>
+	public static void LoadAtLevel(int level, string folder = null)
+	{
+		Load(folder ??= NewFolder());
+		ProFile.str_PlayerData.iCurentLevel = level;
+		ProFile.str_PlayerData.iScoress = 50;
+		ProFile.SaveCurentPlayer();
+		Load(folder);
+	}
+
 	public static void Run(params string[] commands)
 	{
 		foreach (string command in commands)
@@ -46,6 +56,29 @@ public static class Game
 	public static EnvironManager Environ => EnvironManager.instace;
 	public static BatManager Bat => Environ.m_BatManager;
 	public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+	public static bool Active(string name) => GameObject.Find(name) != null;
+	public static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+	public static string Label(string name) => Find<UILabel>(name).text;
+	public static AudioSource MusicSource => Music.instance.MusicSource;
+
+	/// <summary>Sends a new ball from a point with a velocity, and plays 0.2 s.</summary>
+	public static GameObject Shoot(Vector3 from, Vector3 velocity)
+	{
+		var ball = (GameObject)UnityEngine.Object.Instantiate(Bat.mBallPrefab, from, Quaternion.identity);
+		ball.GetComponent<Rigidbody>().velocity = velocity;
+		Run("wait 0.2");
+		return ball;
+	}
+
+	/// <summary>Sends a ball at a block from 1.5 in front of it.</summary>
+	public static GameObject Shoot(BlockProcessor block) => Shoot(block.transform.position - new Vector3(0, 0, 1.5f), new Vector3(0, 0, 10));
+
+	/// <summary>Drops a bonus straight above the paddle, as a broken block does, and waits for the paddle to catch it.</summary>
+	public static void Catch(enum_Bonus bonus)
+	{
+		BonusManager.instace.AddBonus(bonus, Param.vBatGlobalPos + new Vector3(0, 1.1f, 3));
+		Run("wait 1.2");
+	}
 	public static BlockProcessor[] Blocks => GameObject.FindGameObjectsWithTag("Enemy").Select(e => e.GetComponent<BlockProcessor>()).ToArray();
 	public static BlockProcessor Block(enumColliderType type) => Blocks.First(b => b.m_Blocks[0].GetComponent<BlockCollider>().en_ColliderType == type);
 

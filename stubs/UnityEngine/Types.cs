@@ -107,7 +107,7 @@ namespace UnityEngine
 	{
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Sin(float f) => (float)Math.Sin(f);
-		public static float Abs(float f) => Math.Abs(f);
+		public static int Max(int a, int b) => Math.Max(a, b);
 		public static float Clamp01(float t) => t < 0 ? 0 : t > 1 ? 1 : t;
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}

@@ -1,0 +1,124 @@
+// The rules that winning, losing, the results, the menu start and the music rest on.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FlowRuleTests
+{
+	[Fact]
+	public void WinningUnlocksALevelSetEverySixLevelsAndTheLastLevelEndsTheGame()
+	{
+		Game.Load();
+		Game.Play();
+		int[] Unlocks() => new[] { ProFile.str_PlayerData.iUnlockLevel_02, ProFile.str_PlayerData.iUnlockLevel_03, ProFile.str_PlayerData.iUnlockLevel_04,
+			ProFile.str_PlayerData.iUnlockLevel_05, ProFile.str_PlayerData.iUnlockLevel_06, ProFile.str_PlayerData.iUnlockLevel_07 };
+		for (int level = 5; level < 36; level++)
+		{
+			ProFile.str_PlayerData.iCurentLevel = level;
+			Game.Environ.WinGame();
+			Assert.Equal(level + 1, ProFile.str_PlayerData.iCurentLevel);
+			Assert.Equal((level + 1) / 6, Unlocks().Sum());
+		}
+		Assert.False(Game.Environ.b_GameWinner);
+
+		ProFile.str_PlayerData.iCurentLevel = 1;
+		Game.Environ.WinGame();
+		Assert.True(Game.Environ.b_GameWinner);
+		Assert.Equal(1, ProFile.str_PlayerData.iGameWiner);
+		Assert.Equal(0, ProFile.str_PlayerData.iCurentLevel);
+		Assert.Equal(4, ProFile.str_PlayerData.iCurentLife);
+		Game.Run("click ResultsPlay", "wait 5");
+		Assert.Equal(enumEnvironState.ENVIRON_WIN, Game.Environ.en_EnvironState);
+		Assert.True(Game.Active("Ending"));
+		Assert.False(Game.Active("Hud"));
+		Assert.Empty(Game.Tagged("Ball"));
+	}
+
+	[Fact]
+	public void ADemoLossShowsTheDemoPanelAndTheNextGameStartsAfresh()
+	{
+		Game.Load();
+		Game.Play();
+		Game.Param.iLifePoint = 1;
+		Game.Environ.b_DemoComplete = true;
+		Game.Environ.LoseGame();
+		Assert.True(Game.Active("Demo"));
+		Assert.False(Game.Active("Results") || Game.Environ.b_DemoComplete);
+		Assert.Equal(1, ProFile.str_PlayerData.iGameFail);
+		Assert.Equal(1, Game.Param.iGameFail);
+		Assert.Equal(4, Game.Param.iLifePoint);
+		Assert.False(Game.Param.isPlaying);
+		Assert.Equal(CursorLockMode.None, Cursor.lockState);
+	}
+
+	[Fact]
+	public void AScoreBelowTheTopKeepsTheTopAndTheRunningScore()
+	{
+		Game.Load();
+		ProFile.str_PlayerData.iTopScores = 1000;
+		ProFile.str_PlayerData.iScoress = 30;
+		Game.Play();
+		foreach (BlockProcessor block in Game.Blocks)
+			block.ChangeLife(9, enumColliderType.COLLIDER_STONE);
+		Game.Run("wait 6");
+		Assert.Equal(1000, ProFile.str_PlayerData.iTopScores);
+		Assert.Equal(44, ProFile.str_PlayerData.iScoress);
+		Assert.Equal("44", Game.Label("ResultScore"));
+		Assert.Equal(0f, Game.Find<UILabel>("NewTopScore").alpha);
+		Assert.DoesNotContain("SOUND_GET_NEW_TOP", Game.Output);
+	}
+
+	[Fact]
+	public void ASavedLevelOpensTheLevelStartPanelWithThemeOne()
+	{
+		Game.LoadAtLevel(2);
+		Game.Run("click PlayButton");
+		Assert.True(Game.Active("LevelStart"));
+		Assert.True(Game.Param.isPlaying);
+		Assert.Equal(enumEnvironState.ENVIRON_START, Game.Environ.en_EnvironState);
+		Game.Run("wait 2");
+		Assert.Equal("MUSIK_THEME_1", Game.MusicSource.clip.name);
+		Assert.Empty(Game.Tagged("Ball"));
+		Game.Run("click StartButton", "wait 0.1");
+		Assert.Equal(42, Game.Tagged("Ball").Single().transform.position.z);
+	}
+
+	[Fact]
+	public void PumpkinModeShowsHelpOnlyOnTheFirstStart()
+	{
+		string folder = Game.NewFolder();
+		Game.Load(folder);
+		Game.Run("click PumpkinButton");
+		Assert.True(Game.Active("Help"));
+		Assert.False(Game.Param.isPlaying);
+		Game.Load(folder);
+		Assert.Equal(1, ProFile.str_PlayerData.i_FerstPumpkinStart);
+		Game.Run("click PumpkinButton", "wait 2");
+		Assert.False(Game.Active("Help"));
+		Assert.True(Game.Param.isPlaying);
+		Assert.Equal("MUSIK_THEME_1", Game.MusicSource.clip.name);
+	}
+
+	[Fact]
+	public void TimedMusicSwapsTracksAndLevelThemesWrapFromSixToOne()
+	{
+		Game.Load();
+		Music.instance.PlayMusic(enumMusikType.MUSIK_NULL);
+		Game.Run("wait 2");
+		Music.instance.PlayMusic(enumMusikType.MUSIK_THEME_3, enumMusikType.MUSIK_THEME_4);
+		Game.Run("wait 183");
+		Assert.Equal("MUSIK_THEME_3", Game.MusicSource.clip.name);
+		Game.Run("wait 6");
+		Assert.Equal("MUSIK_THEME_4", Game.MusicSource.clip.name);
+		Game.Run("wait 70");
+		Assert.Equal("MUSIK_THEME_3", Game.MusicSource.clip.name);
+
+		for (int i = 0; i < 5; i++)
+			Music.instance.CheckLevelMusic();
+		Game.Run("wait 4");
+		Assert.Equal("MUSIK_THEME_6", Game.MusicSource.clip.name);
+		Music.instance.CheckLevelMusic();
+		Game.Run("wait 4");
+		Assert.Equal("MUSIK_THEME_1", Game.MusicSource.clip.name);
+	}
+}
