@@ -38,8 +38,8 @@ public static class ProFile
 	public static structPlayerData str_PlayerData;
 	public static structProFileData str_ProFileData;
 	
-	static string str_PlayerFile { get { return Path.Combine(Application.persistentDataPath, "PlayerData.json"); } }
-	static string str_ProFileFile { get { return Path.Combine(Application.persistentDataPath, "ProFileData.json"); } }
+	static string s_PlayerFile { get { return Path.Combine(Application.persistentDataPath, "PlayerData.json"); } }
+	static string s_ProFileFile { get { return Path.Combine(Application.persistentDataPath, "ProFileData.json"); } }
 	
 	static ProFile()
 	{
@@ -57,22 +57,22 @@ public static class ProFile
 		str_ProFileData.OPTONS_dMusicVol = 1.0;
 		str_ProFileData.OPTONS_dSoundVol = 1.0;
 		
-		if(File.Exists(str_PlayerFile))
-			str_PlayerData = JsonUtility.FromJson<structPlayerData>(File.ReadAllText(str_PlayerFile));
-		if(File.Exists(str_ProFileFile))
-			str_ProFileData = JsonUtility.FromJson<structProFileData>(File.ReadAllText(str_ProFileFile));
+		if(File.Exists(s_PlayerFile))
+			str_PlayerData = JsonUtility.FromJson<structPlayerData>(File.ReadAllText(s_PlayerFile));
+		if(File.Exists(s_ProFileFile))
+			str_ProFileData = JsonUtility.FromJson<structProFileData>(File.ReadAllText(s_ProFileFile));
 	}
 	
 	public static void SaveCurentPlayer()
 	{
 		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(str_PlayerFile, JsonUtility.ToJson(str_PlayerData));
+		File.WriteAllText(s_PlayerFile, JsonUtility.ToJson(str_PlayerData));
 	}
 	
 	public static void SaveProFile()
 	{
 		Directory.CreateDirectory(Application.persistentDataPath);
-		File.WriteAllText(str_ProFileFile, JsonUtility.ToJson(str_ProFileData));
+		File.WriteAllText(s_ProFileFile, JsonUtility.ToJson(str_ProFileData));
 	}
 	
 	/// <summary>

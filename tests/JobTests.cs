@@ -46,7 +46,7 @@ public class JobTests
 		Assert.True(Game.Active("Help"));
 		Assert.Equal(enumEnvironState.ENVIRON_PLAY, Game.Environ.en_EnvironState);
 		GameObject ball = Game.Tagged("Ball").Single();
-		Game.Run("wait 2", "mouse 1", "wait 2");
+		Game.Run("wait 2", "touch 1200", "wait 2", "touch -1");
 		Assert.Equal(6.5f, Game.Param.vBatGlobalPos.x);
 		Assert.Equal(6.5f, ball.transform.position.x);
 		Game.Run("mouse 0", "press Fire1", "wait 0.2", "mouse -1");

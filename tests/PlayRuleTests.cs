@@ -27,9 +27,11 @@ public class PlayRuleTests
 
 		Game.Param.iMegaBall = 1;
 		BlockProcessor strong = Game.Blocks.First(b => b.m_Blocks.Length == 3 && b.iNumLife == 3);
+		enum_Bonus bonus = strong.en_CurentBonus;
 		strong.ChangeLife(1, enumColliderType.COLLIDER_STONE);
 		Game.Run("wait 0.1");
 		Assert.True(strong == null);
+		Assert.Contains(Game.Tagged("Bonus"), b => b.GetComponent<Bonus>().en_BonusType == bonus);
 	}
 
 	[Fact]

@@ -74,14 +74,14 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
 	}
 
+	/// <summary>Keeps whether it plays; there are no particles to clear or simulate.</summary>
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public float time { get; private set; }
 		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
-		public void Clear() => time = 0;
-		public void Simulate(float t, bool withChildren, bool restart) => time = restart ? t : time + t;
+		public void Clear() { }
+		public void Simulate(float t, bool withChildren, bool restart) { }
 	}
 
 	public class ParticleEmitter : Component
