@@ -35,6 +35,8 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Input.Release();
 			Screen.Reset();
+			Cursor.lockState = CursorLockMode.None;
+			Cursor.visible = true;
 		}
 
 		/// <summary>One frame of dt seconds: Starts, physics, Update, timers, LateUpdate, OnGUI, destroys, scene load.</summary>
