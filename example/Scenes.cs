@@ -54,7 +54,7 @@ public static class Scenes
 	{
 		Panels.Clear();
 		s_Prefabs = Make("Prefabs", active: false).transform;
-		var game = Add<GameParameter>(Make("GameParameter"), g => g.fLevelStepZ = 20);
+		Add<GameParameter>(Make("GameParameter"), g => g.fLevelStepZ = 20);
 
 		GameObject player = Make("PlayerManager");
 		Add<PlayerManager>(player);

@@ -38,9 +38,11 @@ public static class Start
 			return;
 		string arg = w.Length > 1 ? w[1] : null;
 		float Number(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-		GameObject target = arg == null ? null : GameObject.Find(arg);
+		// click NAME, slider, popup and toggle act on the active object that they name.
+		bool named = w[0] == "slider" || w[0] == "popup" || w[0] == "toggle" || (w[0] == "click" && arg != null);
+		GameObject target = named ? GameObject.Find(arg) : null;
 		T Widget<T>() => target.GetComponent<T>();
-		if (target == null && w[0] != "press" && w.Length > 2 - (w[0] == "click" ? 1 : 0))
+		if (named && target == null)
 		{
 			Console.WriteLine("no active object " + arg);
 			return;

@@ -61,7 +61,7 @@ namespace UnityEngine
 		public T GetComponent<T>() => m_Components.OfType<T>().FirstOrDefault();
 		/// <summary>Components on this object and its children that are active, as Unity's default.</summary>
 		public T[] GetComponentsInChildren<T>() => Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components.OfType<T>()).ToArray();
-		public void SendMessage(string methodName) { foreach (MonoBehaviour b in m_Components.OfType<MonoBehaviour>().ToArray()) Engine.Send(b, methodName); }
+		public void SendMessage(string methodName) => Engine.Message(this, methodName, null);
 
 		/// <summary>Active objects only.</summary>
 		public static GameObject Find(string name) => Engine.s_Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
