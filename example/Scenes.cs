@@ -46,8 +46,9 @@ public static class Scenes
 	static void BuildSplash()
 	{
 		Add<SplashScreen>(Make("SplashScreen"));
+		// SplashScreen turns planes 2 and 3 on in their turn.
 		for (int i = 1; i <= 3; i++)
-			Add<Renderer>(Make("SplashPlane_0" + i));
+			Add<Renderer>(Make("SplashPlane_0" + i), r => r.enabled = i == 1);
 	}
 
 	static void BuildLevel()
@@ -71,12 +72,13 @@ public static class Scenes
 			.Select(i => Falling<Bonus>(((enum_Bonus)i).ToString(), "Bonus")).ToArray());
 		GameObject spell = Falling<SpellUnit>("Spell", "Spell");
 		GameObject ball = Ball();
-		GameObject[] temples = Enumerable.Range(1, 3).Select(i => Temple("Temple_0" + i, spell)).ToArray();
+		// Eight temple templates with six sub-levels each, as EnvironManager's comments describe the scene.
+		GameObject[] temples = Enumerable.Range(1, 8).Select(i => Temple("Temple_0" + i, spell)).ToArray();
 
 		EnvironManager environ = Add<EnvironManager>(Make("EnvironManager"), e =>
 		{
 			e.m_TemplPrefabList = temples;
-			e.m_BlocksPrefabList = Enumerable.Range(1, 3).Select(i => Prefab("Blocks_0" + i)).ToArray();
+			e.m_BlocksPrefabList = Enumerable.Range(1, 48).Select(i => Prefab("Blocks_" + i.ToString("00"))).ToArray();
 		});
 		environ.m_BatManager = Paddle(ball);
 		BuildUI(environ);
@@ -224,15 +226,19 @@ public static class Scenes
 			Button("BackButton", bar, calls: g.BackPanel);
 		});
 
-		foreach (enumGameMode mode in new[] { enumGameMode.GAME_MODE_NORMAL, enumGameMode.GAME_MODE_PUMPKIN })
-			Add<NGUI_TapToPlay>(Make(mode == enumGameMode.GAME_MODE_NORMAL ? "PlayButton" : "PumpkinButton", menu.transform), t =>
-			{
-				t.en_GameMode = mode;
-				t.OpenMenuPanel_1 = levelStart;
-				t.IntroMenuPanel = intro;
-				t.HelpMenuPanel = help;
-				t.CloseMenuPanel = menu;
-			});
+		GameObject pumpkinHelp = Panel("PumpkinHelp");
+		void TapToPlay(string name, GameObject parent, enumGameMode mode) => Add<NGUI_TapToPlay>(Make(name, parent.transform), t =>
+		{
+			t.en_GameMode = mode;
+			t.OpenMenuPanel_1 = levelStart;
+			t.IntroMenuPanel = intro;
+			t.HelpMenuPanel = pumpkinHelp;
+			t.CloseMenuPanel = parent;
+		});
+		TapToPlay("PlayButton", menu, enumGameMode.GAME_MODE_NORMAL);
+		TapToPlay("PumpkinButton", menu, enumGameMode.GAME_MODE_PUMPKIN);
+		// The first pumpkin start shows this help; its button closes it and starts again, now past the help.
+		TapToPlay("PumpkinHelpButton", pumpkinHelp, enumGameMode.GAME_MODE_PUMPKIN);
 		for (int i = 1; i < openPanels.Length; i++)
 		{
 			enumOpenPanel type = (enumOpenPanel)i;

@@ -61,7 +61,15 @@ public static class Start
 					target.SendMessage("OnClick");
 				break;
 			case "slider": Widget<UISlider>().value = Number(2); break;
-			case "popup": Widget<UIPopupList>().value = w[2]; break;
+			case "popup":
+				// A player picks only among the list's items.
+				if (!Widget<UIPopupList>().items.Contains(w[2]))
+				{
+					Console.WriteLine("no item " + w[2]);
+					return;
+				}
+				Widget<UIPopupList>().value = w[2];
+				break;
 			case "toggle": Widget<UIToggle>().value = w[2] == "1"; break;
 			default: Console.WriteLine("unknown command: " + w[0]); return;
 		}
@@ -71,6 +79,12 @@ public static class Start
 	public static void Look()
 	{
 		Console.WriteLine("time {0:0.00} state {1}", Time.time, EnvironManager.instace != null ? EnvironManager.instace.en_EnvironState.ToString() : "-");
+		for (int i = 1; i <= 3; i++)
+		{
+			GameObject plane = GameObject.Find("SplashPlane_0" + i);
+			if (plane != null)
+				Console.WriteLine("plane {0} {1} {2:0.##}", plane.name, plane.GetComponent<Renderer>().enabled ? "on" : "off", plane.GetComponent<Renderer>().material.color.r);
+		}
 		GameParameter g = GameParameter.instace;
 		if (g == null)
 			return;
@@ -86,8 +100,11 @@ public static class Start
 			Console.WriteLine("bonus {0} {1}", bonus.en_BonusType, bonus.transform.position);
 		foreach (SpellUnit spell in GameObject.FindGameObjectsWithTag("Spell").Select(s => s.GetComponent<SpellUnit>()))
 			Console.WriteLine("spell {0} {1}", spell.en_SpellType, spell.transform.position);
-		foreach (PharaohGhost ghost in GameObject.Find("EnvironManager").GetComponent<EnvironManager>().m_CurentTempl.GetComponentsInChildren<PharaohGhost>())
-			Console.WriteLine("ghost {0} {1}", ghost.en_PharaohState, ghost.transform.position);
+		// The room exists only once EnvironManager has started.
+		GameObject room = GameObject.Find("EnvironManager").GetComponent<EnvironManager>().m_CurentTempl;
+		if (room != null)
+			foreach (PharaohGhost ghost in room.GetComponentsInChildren<PharaohGhost>())
+				Console.WriteLine("ghost {0} {1}", ghost.en_PharaohState, ghost.transform.position);
 		Console.WriteLine("panels " + string.Join(" ", Scenes.Panels.Where(p => p != null && p.activeInHierarchy).Select(p => p.name)));
 		foreach (UILabel label in Scenes.Panels.Where(p => p != null).SelectMany(p => p.GetComponentsInChildren<UILabel>()).Where(l => l.enabled && l.alpha > 0))
 			Console.WriteLine("label {0}: {1}", label.name, label.text);

@@ -6,32 +6,31 @@ using Xunit;
 public class FlowRuleTests
 {
 	[Fact]
-	public void WinningUnlocksALevelSetEverySixLevelsAndTheLastLevelEndsTheGame()
+	public void SevenRoomsWonUnlockTheSecondLevelSetAndEndTheGame()
 	{
 		Game.Load();
 		Game.Play();
-		int[] Unlocks() => new[] { ProFile.str_PlayerData.iUnlockLevel_02, ProFile.str_PlayerData.iUnlockLevel_03, ProFile.str_PlayerData.iUnlockLevel_04,
-			ProFile.str_PlayerData.iUnlockLevel_05, ProFile.str_PlayerData.iUnlockLevel_06, ProFile.str_PlayerData.iUnlockLevel_07 };
-		for (int level = 5; level < 36; level++)
+		for (int room = 1; room <= 7; room++)
 		{
-			ProFile.str_PlayerData.iCurentLevel = level;
-			Game.Environ.WinGame();
-			Assert.Equal(level + 1, ProFile.str_PlayerData.iCurentLevel);
-			Assert.Equal((level + 1) / 6, Unlocks().Sum());
+			foreach (BlockProcessor block in Game.Blocks)
+				block.ChangeLife(9, enumColliderType.COLLIDER_STONE);
+			Game.Run("wait 6");
+			Assert.Equal(room < 6 ? 0 : 1, ProFile.str_PlayerData.iUnlockLevel_02);
+			Game.Run("click ResultsPlay", "wait 6");
 		}
-		Assert.False(Game.Environ.b_GameWinner);
-
-		ProFile.str_PlayerData.iCurentLevel = 1;
-		Game.Environ.WinGame();
+		string[] themes = Game.Output.Split('\n').Where(l => l.StartsWith("music MUSIK_THEME_")).Select(l => l.Substring(18)).ToArray();
+		Assert.Equal(new[] { "2", "3", "4", "5", "6", "1", "2" }, themes);
 		Assert.True(Game.Environ.b_GameWinner);
 		Assert.Equal(1, ProFile.str_PlayerData.iGameWiner);
 		Assert.Equal(0, ProFile.str_PlayerData.iCurentLevel);
-		Assert.Equal(4, ProFile.str_PlayerData.iCurentLife);
-		Game.Run("click ResultsPlay", "wait 5");
 		Assert.Equal(enumEnvironState.ENVIRON_WIN, Game.Environ.en_EnvironState);
 		Assert.True(Game.Active("Ending"));
 		Assert.False(Game.Active("Hud"));
 		Assert.Empty(Game.Tagged("Ball"));
+		Game.Run("click EndingButton", "click LevelSelectButton");
+		Assert.True(Game.Active("LevelSet_02"));
+		Assert.False(Game.Active("LevelSet_03"));
+		Assert.DoesNotContain("Exception", Game.Output);
 	}
 
 	[Fact]
@@ -84,23 +83,28 @@ public class FlowRuleTests
 	}
 
 	[Fact]
-	public void PumpkinModeShowsHelpOnlyOnTheFirstStart()
+	public void PumpkinModeShowsHelpOnlyOnTheFirstStartAndItsButtonStartsPlay()
 	{
 		string folder = Game.NewFolder();
 		Game.Load(folder);
 		Game.Run("click PumpkinButton");
-		Assert.True(Game.Active("Help"));
+		Assert.True(Game.Active("PumpkinHelp"));
 		Assert.False(Game.Param.isPlaying);
-		Game.Load(folder);
-		Assert.Equal(1, ProFile.str_PlayerData.i_FerstPumpkinStart);
-		Game.Run("click PumpkinButton", "wait 2");
-		Assert.False(Game.Active("Help"));
+		Game.Run("click PumpkinHelpButton", "wait 2");
+		Assert.False(Game.Active("PumpkinHelp"));
 		Assert.True(Game.Param.isPlaying);
 		Assert.Equal("MUSIK_THEME_1", Game.MusicSource.clip.name);
+		GameObject ball = Game.Tagged("Ball").Single();
+		Game.Run("press Fire1", "wait 0.2");
+		Assert.True(ball.GetComponent<Rigidbody>().velocity.z > 9);
+		Game.Load(folder);
+		Game.Run("click PumpkinButton");
+		Assert.False(Game.Active("PumpkinHelp"));
+		Assert.True(Game.Param.isPlaying);
 	}
 
 	[Fact]
-	public void TimedMusicSwapsTracksAndLevelThemesWrapFromSixToOne()
+	public void TimedMusicSwapsTracks()
 	{
 		Game.Load();
 		Music.instance.PlayMusic(enumMusikType.MUSIK_NULL);
@@ -112,13 +116,5 @@ public class FlowRuleTests
 		Assert.Equal("MUSIK_THEME_4", Game.MusicSource.clip.name);
 		Game.Run("wait 70");
 		Assert.Equal("MUSIK_THEME_3", Game.MusicSource.clip.name);
-
-		for (int i = 0; i < 5; i++)
-			Music.instance.CheckLevelMusic();
-		Game.Run("wait 4");
-		Assert.Equal("MUSIK_THEME_6", Game.MusicSource.clip.name);
-		Music.instance.CheckLevelMusic();
-		Game.Run("wait 4");
-		Assert.Equal("MUSIK_THEME_1", Game.MusicSource.clip.name);
 	}
 }

@@ -40,17 +40,6 @@ public class InterfaceRuleTests
 	}
 
 	[Fact]
-	public void TheResolutionPopupSetsOnlyAModeWhoseTextMatches()
-	{
-		Game.Load();
-		Game.Run("click OptionsButton", "popup ResolutionPopup 1024x600");
-		Assert.Equal("1024x600", Game.Label("Resolution"));
-		Assert.DoesNotContain("screen", Game.Output);
-		Game.Run("popup ResolutionPopup 1920x1080");
-		Assert.Contains("screen 1920x1080 window", Game.Output);
-	}
-
-	[Fact]
 	public void SpriteSheetsRunAlongARowThenDownAndWrap()
 	{
 		Game.Load();

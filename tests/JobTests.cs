@@ -10,12 +10,15 @@ public class JobTests
 	public void SplashShowsThreePlanesThenLoadsTheLevelOrSkipsOnAClick()
 	{
 		Game.Load(scene: "Splash");
-		Game.Run("wait 6.5");
-		Assert.False(Game.Find<Renderer>("SplashPlane_01").enabled);
+		string Planes() => string.Concat(new[] { 1, 2, 3 }.Select(i => Game.Find<Renderer>("SplashPlane_0" + i).enabled ? "1" : "0"));
+		Game.Run("wait 1");
+		Assert.Equal("100", Planes());
+		Game.Run("wait 6");
+		Assert.Equal("010", Planes());
 		Assert.True(Game.Find<Renderer>("SplashPlane_02").material.color.r > 0);
 		Game.Run("wait 6");
-		Assert.True(Game.Find<Renderer>("SplashPlane_03").material.color.r > 0);
-		Game.Run("wait 5.4");
+		Assert.Equal("001", Planes());
+		Game.Run("wait 4.9");
 		Assert.DoesNotContain("scene Level_01", Game.Output);
 		Game.Run("wait 0.3");
 		Assert.Contains("scene Level_01", Game.Output);
