@@ -63,12 +63,13 @@ public static class Start
 			case "slider": Widget<UISlider>().value = Number(2); break;
 			case "popup":
 				// A player picks only among the list's items.
-				if (!Widget<UIPopupList>().items.Contains(w[2]))
+				UIPopupList popup = Widget<UIPopupList>();
+				if (!popup.items.Contains(w[2]))
 				{
 					Console.WriteLine("no item " + w[2]);
 					return;
 				}
-				Widget<UIPopupList>().value = w[2];
+				popup.value = w[2];
 				break;
 			case "toggle": Widget<UIToggle>().value = w[2] == "1"; break;
 			default: Console.WriteLine("unknown command: " + w[0]); return;
@@ -82,8 +83,10 @@ public static class Start
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject plane = GameObject.Find("SplashPlane_0" + i);
-			if (plane != null)
-				Console.WriteLine("plane {0} {1} {2:0.##}", plane.name, plane.GetComponent<Renderer>().enabled ? "on" : "off", plane.GetComponent<Renderer>().material.color.r);
+			if (plane == null)
+				continue;
+			Renderer look = plane.GetComponent<Renderer>();
+			Console.WriteLine("plane {0} {1} {2:0.##}", plane.name, look.enabled ? "on" : "off", look.material.color.r);
 		}
 		GameParameter g = GameParameter.instace;
 		if (g == null)
