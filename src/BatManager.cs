@@ -251,6 +251,7 @@ public class BatManager : MonoBehaviour
 						if(GameParameter.instace.iCurentBat < 1)
 						{
 							// Once the index drops below 1 (to 0) the sweep turns back upward.
+							GameParameter.instace.iCurentBat = 0;
 							iUseSpell_RandomSize = 2;
 						}
 					}
@@ -261,8 +262,9 @@ public class BatManager : MonoBehaviour
 						// sizes the index bounces 2,1,0,1,2,3,4,3 and so on.
 						int im = iNumBat - 1;
 						GameParameter.instace.iCurentBat ++;
-						if (GameParameter.instace.iCurentBat == im)
+						if (GameParameter.instace.iCurentBat >= im)
 						{
+							GameParameter.instace.iCurentBat = im;
 							iUseSpell_RandomSize = 1;
 						}
 					}

@@ -147,17 +147,35 @@ public class PlayRuleTests
 	{
 		Game.Load();
 		Game.Play();
-		Game.Bat.GetSpell(EnumSpellType.SPELL_BAT_SIZE_RANDOM);
-		var sizes = new List<int> { Game.Param.iCurentBat };
-		for (int i = 0; i < 9 * 30; i++)
+		var sizes = new List<int>();
+		void Sweep(int frames, Func<bool> until = null)
 		{
-			Start.Frames(Start.FrameTime);
-			if (Game.Param.iCurentBat != sizes.Last())
-				sizes.Add(Game.Param.iCurentBat);
+			sizes.Add(Game.Param.iCurentBat);
+			for (int i = 0; i < frames && (until == null || !until()); i++)
+			{
+				Start.Frames(Start.FrameTime);
+				if (Game.Param.iCurentBat != sizes.Last())
+					sizes.Add(Game.Param.iCurentBat);
+			}
 		}
+		Game.Bat.GetSpell(EnumSpellType.SPELL_BAT_SIZE_RANDOM);
+		Sweep(9 * 30);
 		Assert.Equal(new[] { 2, 1, 0, 1, 2, 3, 4, 3 }, sizes.Take(8));
 		Game.Run("wait 5.6");
 		Assert.Equal(2, Game.Param.iCurentBat);
+		// A larger paddle caught on the way up at size 3, or the spell caught at size 0, must not
+		// take the sweep past either end.
+		sizes.Clear();
+		Game.Bat.GetSpell(EnumSpellType.SPELL_BAT_SIZE_RANDOM);
+		Sweep(10 * 60, () => sizes.Count == 6);
+		BonusManager.instace.AddBonus(enum_Bonus.BONUS_MAX_SIZE, Game.Param.vBatGlobalPos + new Vector3(0, 1.1f, 0.5f));
+		Sweep(20);
+		Assert.Equal(4, sizes.Last());
+		Sweep(10 * 60);
+		Game.Param.iCurentBat = 0;
+		Game.Bat.GetSpell(EnumSpellType.SPELL_BAT_SIZE_RANDOM);
+		Sweep(60);
+		Assert.All(sizes, s => Assert.InRange(s, 0, 4));
 		Game.Param.iCurentBat = 0;
 		Game.Bat.GetSpell(EnumSpellType.SPELL_BAT_SIZE_MIN);
 		Assert.Equal(0, Game.Param.iCurentBat);
