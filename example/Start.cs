@@ -47,6 +47,9 @@ public static class Start
 			Console.WriteLine("no active object " + arg);
 			return;
 		}
+		// A widget acts within a frame, after the Starts of a scene that has just loaded.
+		if (named)
+			Engine.StartPending();
 		switch (w[0])
 		{
 			case "wait": Frames(Number(1)); return;

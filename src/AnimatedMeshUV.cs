@@ -66,8 +66,8 @@ public class AnimatedMeshUV : MonoBehaviour
 	/// </summary>
 	private void Fill_UV()
 	{
-		iRowIndex = iCurentFrame % iNumColum;
-		iColumIndex = iCurentFrame / iNumColum;
+		iRowIndex = iCurentFrame % iNumRow;
+		iColumIndex = iCurentFrame / iNumRow;
 		float fUVHeight = 0;
 
 		uv[0].x = vTextureScale.x * (iRowIndex);

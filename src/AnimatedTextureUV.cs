@@ -42,8 +42,8 @@ public class AnimatedTextureUV : MonoBehaviour
 				iCurentFrame = 0;
 			}
 			
-			iRowIndex = iCurentFrame % iNumColum;
-			iColumIndex = iCurentFrame / iNumColum;
+			iRowIndex = iCurentFrame % iNumRow;
+			iColumIndex = iCurentFrame / iNumRow;
 			
 			float fOffsetX = iRowIndex * vTextureScale.x;
 			// Rows count down from the texture's top. Frame 5 of a 4x4 sheet gives offset (0.25,

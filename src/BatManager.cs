@@ -413,7 +413,7 @@ public class BatManager : MonoBehaviour
 			//Из полученного числа вычитаем половину длинны платформы, что делает запланированный результат зависимым от длинны платформы
 			f_RndTouch = f_RndTouch - RndTouch/2;
 			//получаем новый вектор атаки изменив знак
-			touchPoint.x *= -1;
+			touchPoint.x = -f_RndTouch;
 		}
 		
 		// nx is the hit offset normalised by the paddle half-scale and nz = sqrt(1 - nx²), giving

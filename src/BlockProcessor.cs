@@ -83,6 +83,10 @@ public class BlockProcessor : MonoBehaviour {
 	/// </summary>
 	public void ChangeLife(int iLifePoints, enumColliderType en_ColliderType)
 	{
+		// A block already destroyed this frame, by another ball or another of its colliders, is
+		// not counted or destroyed again.
+		if(iNumLife < 1)
+			return;
 		iNumLife -= iLifePoints;
         // While iMegaBall is 1, any hit destroys the block whatever its remaining life.
         if (GameParameter.instace.iMegaBall == 1)

@@ -227,8 +227,9 @@ public class EnvironManager : MonoBehaviour {
 		  ProFile.str_PlayerData.iUnlockLevel_07 = 1;
 		}
         GameParameter.instace.iGameFail = 0;
-		// The game counts as won when the next level equals the number of templates minus one.
-		if(ProFile.str_PlayerData.iCurentLevel == m_TemplPrefabList.Length-1)
+		// The game counts as won when the next level is the first of the last template, the room the
+		// ending scrolls into: with 8 templates of 6 sub-levels, after level 41, the last of set 07.
+		if(ProFile.str_PlayerData.iCurentLevel == (m_TemplPrefabList.Length-1) * iNumSubLevels)
 		{
 			b_GameWinner = true;
 			ProFile.str_PlayerData.iGameWiner = 1;

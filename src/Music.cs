@@ -254,9 +254,12 @@ public class Music : MonoBehaviour
 		{
 			
 			str_MusikState.iUseNextMusik = 1;
-			// Overwrites the next type set in the else above. When playing, the crossfade then
-			// goes to en_MusikNextType, not en_MusikFerstType.
-			str_MusikState.en_NextMusikType = en_MusikNextType;
+			// While a crossfade to en_MusikFerstType is pending, the second track takes the current
+			// slot, which RelodMusic swaps into the next one; else it is the next track at once.
+			if(str_MusikState.en_MusikState == enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE)
+				str_MusikState.en_CurentMusikType = en_MusikNextType;
+			else
+				str_MusikState.en_NextMusikType = en_MusikNextType;
 			
 			str_MusikState.fMusPlayTime[0] = 180.0f;
 			str_MusikState.fMusPlayTime[1] = 60.0f;

@@ -109,6 +109,13 @@ public class NGUI_MenuResults : MonoBehaviour
 						
 					if(GameParameter.instace.en_GameMode == enumGameMode.GAME_MODE_PUMPKIN)
 					{
+						iCurentScores += iShowCountStep;
+						if(iShowCounter > iNeiNeutralizeBlocks)
+						{
+							iCurentScores = iStartScores + iNeiNeutralizeBlocks;
+							iShowCounter = iNeiNeutralizeBlocks;
+							en_ResultsShow = enumResultsShow.SHOW_PREPARE_COINS;
+						}
 					}
 					else
 					{
@@ -199,6 +206,7 @@ public class NGUI_MenuResults : MonoBehaviour
 							en_ResultsShow = (iUseNewTop == 1) ? enumResultsShow.SHOW_PREPARE_NEW_TOPSCORES : enumResultsShow.SHOW_DEFAULT;
 							TopScoreLabel.text = ProFile.str_PlayerData.iTopScores.ToString();
 							GameBarManager.instance.UpdateTopScores();
+							GameParameter.instace.iUpdateHut = 1;
 						}
 					}
 					else

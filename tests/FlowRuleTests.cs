@@ -6,16 +6,17 @@ using Xunit;
 public class FlowRuleTests
 {
 	[Fact]
-	public void SevenRoomsWonUnlockTheSecondLevelSetAndEndTheGame()
+	public void TheLastSetsRoomsUnlockItAndEndTheGame()
 	{
-		Game.Load();
-		Game.Play();
+		Game.LoadAtLevel(35);
+		Game.Run("click PlayButton", "click StartButton", "wait 0.1");
 		for (int room = 1; room <= 7; room++)
 		{
+			Assert.False(Game.Environ.b_GameWinner);
 			foreach (BlockProcessor block in Game.Blocks)
 				block.ChangeLife(9, enumColliderType.COLLIDER_STONE);
 			Game.Run("wait 6");
-			Assert.Equal(room < 6 ? 0 : 1, ProFile.str_PlayerData.iUnlockLevel_02);
+			Assert.Equal(1, ProFile.str_PlayerData.iUnlockLevel_07);
 			Game.Run("click ResultsPlay", "wait 6");
 		}
 		string[] themes = Game.Output.Split('\n').Where(l => l.StartsWith("music MUSIK_THEME_")).Select(l => l.Substring(18)).ToArray();
@@ -28,8 +29,8 @@ public class FlowRuleTests
 		Assert.False(Game.Active("Hud"));
 		Assert.Empty(Game.Tagged("Ball"));
 		Game.Run("click EndingButton", "click LevelSelectButton");
-		Assert.True(Game.Active("LevelSet_02"));
-		Assert.False(Game.Active("LevelSet_03"));
+		Assert.True(Game.Active("LevelSet_07"));
+		Assert.False(Game.Active("LevelSet_02"));
 		Assert.DoesNotContain("Exception", Game.Output);
 	}
 
@@ -70,8 +71,11 @@ public class FlowRuleTests
 	[Fact]
 	public void ASavedLevelOpensTheLevelStartPanelWithThemeOne()
 	{
-		Game.LoadAtLevel(2);
-		Game.Run("click PlayButton");
+		// Played at once after the splash is skipped, before the level's first frame.
+		string folder = Game.NewFolder();
+		Game.LoadAtLevel(2, folder);
+		Game.Load(folder, "Splash");
+		Game.Run("click", "click PlayButton");
 		Assert.True(Game.Active("LevelStart"));
 		Assert.True(Game.Param.isPlaying);
 		Assert.Equal(enumEnvironState.ENVIRON_START, Game.Environ.en_EnvironState);
@@ -101,6 +105,13 @@ public class FlowRuleTests
 		Game.Run("click PumpkinButton");
 		Assert.False(Game.Active("PumpkinHelp"));
 		Assert.True(Game.Param.isPlaying);
+		// A pumpkin game lost: the results count ends, as in a normal game.
+		Game.Param.iLifePoint = 0;
+		Game.Run("wait 2", "press Fire1", "wait 0.2", "mouse 1", "wait 5");
+		Assert.True(Game.Active("Results"));
+		Game.Clear();
+		Game.Run("wait 1");
+		Assert.DoesNotContain("SOUND_COUNTER", Game.Output);
 	}
 
 	[Fact]
@@ -116,5 +127,11 @@ public class FlowRuleTests
 		Assert.Equal("MUSIK_THEME_4", Game.MusicSource.clip.name);
 		Game.Run("wait 70");
 		Assert.Equal("MUSIK_THEME_3", Game.MusicSource.clip.name);
+		// Two tracks asked for while one plays: the crossfade goes to the first, the second follows.
+		Music.instance.PlayMusic(enumMusikType.MUSIK_THEME_5, enumMusikType.MUSIK_THEME_6);
+		Game.Run("wait 8");
+		Assert.Equal("MUSIK_THEME_5", Game.MusicSource.clip.name);
+		Game.Run("wait 188");
+		Assert.Equal("MUSIK_THEME_6", Game.MusicSource.clip.name);
 	}
 }

@@ -61,6 +61,19 @@ public class InterfaceRuleTests
 		water.iCurentFrame = 15;
 		Game.Run("wait 0.11");
 		Assert.Equal(new Vector2(0, 0.75f), Game.Find<Renderer>("Water").material.GetTextureOffset("_MainTex"));
+
+		// A sheet four cells across and two down: frame 5 is the second cell of the lower row.
+		GameObject wide = new GameObject("Wide");
+		wide.AddComponent<MeshFilter>().mesh.vertices = new Vector3[4];
+		wide.AddComponent<Renderer>();
+		AnimatedMeshUV mesh = wide.AddComponent<AnimatedMeshUV>();
+		AnimatedTextureUV sheet = wide.AddComponent<AnimatedTextureUV>();
+		mesh.bRandomStartFrame = false;
+		mesh.iNumColum = sheet.iNumColum = 2;
+		mesh.iCurentFrame = sheet.iCurentFrame = 4;
+		Game.Run("wait 0.11");
+		Assert.Equal(new[] { new Vector2(0.25f, 0), new Vector2(0.5f, 0.5f), new Vector2(0.5f, 0), new Vector2(0.25f, 0.5f) }, wide.GetComponent<MeshFilter>().mesh.uv);
+		Assert.Equal(new Vector2(0.25f, 0), wide.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
 	}
 
 	[Fact]

@@ -32,6 +32,14 @@ public class PlayRuleTests
 		Game.Run("wait 0.1");
 		Assert.True(strong == null);
 		Assert.Contains(Game.Tagged("Bonus"), b => b.GetComponent<Bonus>().en_BonusType == bonus);
+
+		// Two balls on one block in the same frame break it once.
+		int enemies = Game.Param.iEnemyCounter, broken = Game.Param.iNeiNeutralizeBlocks;
+		BlockProcessor twice = Game.Blocks.First(b => b.iNumLife == 1);
+		twice.ChangeLife(1, enumColliderType.COLLIDER_WOOD);
+		twice.ChangeLife(1, enumColliderType.COLLIDER_WOOD);
+		Assert.Equal(enemies - 1, Game.Param.iEnemyCounter);
+		Assert.Equal(broken + 1, Game.Param.iNeiNeutralizeBlocks);
 	}
 
 	[Fact]
@@ -116,7 +124,9 @@ public class PlayRuleTests
 		Assert.Equal(2.5f, v.x, 1);
 		Assert.Equal(9.68f, v.z, 1);
 		Game.Bat.GetSpell(EnumSpellType.SPELL_RANDOM_DIRECT);
-		Assert.Equal(-2.5f, Bounce().x, 1);
+		float[] random = { Bounce().x, Bounce().x, Bounce().x };
+		Assert.Equal(3, random.Distinct().Count());
+		Assert.All(random, x => Assert.InRange(x, -5f, 5f));
 	}
 
 	[Fact]

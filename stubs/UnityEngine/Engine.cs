@@ -45,8 +45,7 @@ namespace UnityEngine
 			s_InFrame = true;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour b in Live())
-				EnsureStarted(b);
+			StartPending();
 			Physics.Step(Time.deltaTime);
 			foreach (MonoBehaviour b in Live())
 			{
@@ -73,6 +72,13 @@ namespace UnityEngine
 			Input.EndFrame();
 			if (s_PendingScene != null)
 				LoadScene(s_PendingScene);
+		}
+
+		/// <summary>Runs the Starts still due, as a frame does before anything else; the host does so before a click it hands on.</summary>
+		public static void StartPending()
+		{
+			foreach (MonoBehaviour b in Live())
+				EnsureStarted(b);
 		}
 
 		static MonoBehaviour[] Live() => s_Behaviours.Where(b => b.m_Awoken && b.enabled && b.gameObject.activeInHierarchy).ToArray();
