@@ -63,7 +63,7 @@ public class BatManager : MonoBehaviour
 	private float fUseSpell_RandomSize_Time;	//Время работы заклинания
 	private float fUseSpell_RandomSize_Counter;	//Счетчих для плавающей платформы
 	/// <summary>
-	/// Written nowhere else in the code shown; the sweep direction lives in iUseSpell_RandomSize
+	/// Never written or read; the sweep direction lives in iUseSpell_RandomSize
 	/// instead (1 shrinking, 2 growing).
 	/// </summary>
 	private int iUseSpell_RandomSize_Direct;
@@ -260,11 +260,11 @@ public class BatManager : MonoBehaviour
 					{
 						// The upward sweep turns at the largest index, iNumBat - 1; with five
 						// sizes the index bounces 2,1,0,1,2,3,4,3 and so on.
-						int im = iNumBat - 1;
+						int iMaxBat = iNumBat - 1;
 						GameParameter.instace.iCurentBat ++;
-						if (GameParameter.instace.iCurentBat >= im)
+						if (GameParameter.instace.iCurentBat >= iMaxBat)
 						{
-							GameParameter.instace.iCurentBat = im;
+							GameParameter.instace.iCurentBat = iMaxBat;
 							iUseSpell_RandomSize = 1;
 						}
 					}
@@ -407,11 +407,11 @@ public class BatManager : MonoBehaviour
 		if (iUseSpell_RandomDirect == 1)
 		{
 			//Определяем длинну платформы
-			float RndTouch = str_PlayerBat[GameParameter.instace.iCurentBat].fBatSize;
+			float fBatSize = str_PlayerBat[GameParameter.instace.iCurentBat].fBatSize;
 			//Получаем случайное значение в пределах длинны платформы
-			float f_RndTouch = Random.Range(0f, RndTouch);
+			float f_RndTouch = Random.Range(0f, fBatSize);
 			//Из полученного числа вычитаем половину длинны платформы, что делает запланированный результат зависимым от длинны платформы
-			f_RndTouch = f_RndTouch - RndTouch/2;
+			f_RndTouch = f_RndTouch - fBatSize/2;
 			//получаем новый вектор атаки изменив знак
 			touchPoint.x = -f_RndTouch;
 		}
