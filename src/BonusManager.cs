@@ -52,8 +52,8 @@ public class BonusManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// There is a 50% chance of value 11. Otherwise the result is 2 to 9, since Random.Range with
-	/// ints excludes 10.
+	/// There is a 50% chance of BONUS_COIN. Otherwise the result is BONUS_MIN_SIZE to BONUS_BALL_DOUBLE,
+	/// since Random.Range with ints excludes BONUS_LIFE.
 	/// </summary>
 	public enum_Bonus GetRandomBonus()
 	{
@@ -61,12 +61,12 @@ public class BonusManager : MonoBehaviour {
 		int iBonusType = Random.Range(0,2);
 		if(iBonusType == 1)
 		{
-			iCurent = 11;
+			iCurent = (int)enum_Bonus.BONUS_COIN;
 		}
 		else
 		{
-			int iMinIndex = 2;
-			int iMaxIndex = 10;
+			int iMinIndex = (int)enum_Bonus.BONUS_MIN_SIZE;
+			int iMaxIndex = (int)enum_Bonus.BONUS_LIFE;
 		    iCurent = Random.Range(iMinIndex,iMaxIndex);
 		}
 		

@@ -60,7 +60,7 @@ public class Music : MonoBehaviour
 			
 			iCurentMusikType = -1;
 			
-			fMusPlayTime = new float[2]; 
+			fMusPlayTime = new float[iArraySize]; 
 			
 			fMusPlayTime[0] = 180.0f;
 			fMusPlayTime[1] = 60.0f;
@@ -86,9 +86,9 @@ public class Music : MonoBehaviour
 	}
 	void Start()
 	{
-		// Starts with the first clip at full option volume and looping. The state stays IDLE until
+		// Starts with the menu clip at full option volume and looping. The state stays IDLE until
 		// PlayMusic is called.
-		MusicSource.clip = MusicClip[0];
+		MusicSource.clip = MusicClip[(int)enumMusikType.MUSIK_MENU];
 		str_MusikState.fMusVolumeParam = (float)ProFile.str_ProFileData.OPTONS_dMusicVol;
 		
 		SetMusicFadeTime(1.5f);
@@ -327,9 +327,9 @@ public class Music : MonoBehaviour
 	public void CheckLevelMusic()
 	{
 		i_CurentMusicClip++;
-		if(i_CurentMusicClip == 7)
+		if(i_CurentMusicClip == (int)enumMusikType.MUSIK_THEME_LAST)
 		{
-			i_CurentMusicClip = 1;
+			i_CurentMusicClip = (int)enumMusikType.MUSIK_THEME_1;
 		}
 		
 		PlayMusic((enumMusikType)i_CurentMusicClip,enumMusikType.MUSIK_NULL);
