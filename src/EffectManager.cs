@@ -23,7 +23,7 @@ public class EffectManager : MonoBehaviour {
 		if(EffectPrefab != null)
 		{
 			int Index = (int)En_EffectType;
-		    GameObject CurentEffect = (GameObject)Instantiate(EffectPrefab[Index],HitPosVector,Quaternion.identity);
+		    Instantiate(EffectPrefab[Index],HitPosVector,Quaternion.identity);
 			if(En_EffectType == EnumEffectType.GET_BONUS)
 				Debug.Log("GetBonus");
 		}
